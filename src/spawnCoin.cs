@@ -1,0 +1,90 @@
+using UnityEngine;
+
+/// <summary>
+/// Scatters coins along the track: it steps forward along x from its starting point and casts a ray
+/// at each step, dropping a coin where the ray hits the track.
+/// </summary>
+public class spawnCoin : MonoBehaviour
+{
+    public GameObject coin;
+    private RaycastHit[] hits;
+    public int Kol_coin;
+    private int coinProv;
+    /// <summary>
+    /// distSpawn holds two entries, the minimum and maximum random step along x; Random.Range with
+    /// integers leaves out the upper bound.
+    /// </summary>
+    public int[] distSpawn;
+    /// <summary>
+    /// posSum is the distance already travelled along x, added again on every step.
+    /// </summary>
+    private int posSum;
+    private int maxX;
+    private float repeatSpawnTimer = 300;
+    /// <summary>
+    /// A very short delay, so a new step is taken on nearly every physics tick until the coins run
+    /// out.
+    /// </summary>
+    private float timer = 0.001f;
+
+    void Start()
+    {
+        repeatSpawnTimer = 300;
+        coinProv = Kol_coin;
+        posSum = 0;
+    }
+
+    void FixedUpdate()
+    {
+        // Once 5 or fewer coins are left to place, a 300-second countdown refills the count and
+        // starts placing again from the beginning.
+        if (Kol_coin <= 5)
+        {
+            
+            repeatSpawnTimer -= Time.deltaTime;
+            if (repeatSpawnTimer <= 0)
+            {
+                repeatSpawnTimer = 300;
+                Kol_coin = coinProv;
+                posSum = 0;
+
+            }
+        }
+        if (Kol_coin > 0)
+        {
+            timer -= Time.deltaTime;
+            if (timer <= 0)
+            {
+                maxX = Random.Range(distSpawn[0], distSpawn[1]);
+                // With steps of 10, the offsets grow as 10, 30, 60 and so on, because both posSum
+                // and the current position already include the earlier steps.
+                Vector3 pos = new Vector3(transform.position.x + maxX + posSum, transform.position.y, transform.position.z);
+                Ray ray = new Ray((pos), transform.forward);
+                // RaycastAll can hit the track more than once, so one ray may place several coins,
+                // still never past the remaining count.
+                hits = Physics.RaycastAll((pos), transform.forward, 1000);
+                for (var i = 0; i < hits.Length; i++)
+                {
+                    RaycastHit hit = hits[i];
+                    if (hit.transform.tag == "track")
+                    {
+                        if (Kol_coin > 0)
+                        {
+                            Quaternion rot = this.coin.transform.rotation;
+                            Instantiate(this.coin, hit.point, rot);
+                            Kol_coin--;
+                        }
+                    }
+                }
+                transform.position = pos;
+                posSum += maxX;
+                timer = 0.001f;
+            }
+            if (timer > 0)
+            {
+                Vector3 pos = new Vector3(-3, 90, 0);
+                transform.position = pos;
+            }
+        }
+    }
+}
