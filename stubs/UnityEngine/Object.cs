@@ -59,6 +59,8 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
+		public bool activeSelf => active;
+
 		/// <summary>
 		/// A new object goes into the scene being built, as in Unity.
 		/// </summary>
