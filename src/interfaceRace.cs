@@ -60,7 +60,8 @@ public class interfaceRace : MonoBehaviour {
 		AdmobAd.Instance().LoadInterstitialAd(true);
 		
 		indexCar = PlayerPrefs.GetInt("indexCar");
-		indexMap = PlayerPrefs.GetInt("indexMap");
+		// The track being driven, also when upgrades.cs opened track_1 with no track chosen.
+		indexMap = level;
 		// The record is kept separately for each map and car pair, for example
 		// "recordDistanse_2_1".
 		recordDistanse = PlayerPrefs.GetFloat("recordDistanse_"+indexMap+"_"+indexCar);
@@ -123,8 +124,7 @@ public class interfaceRace : MonoBehaviour {
 		// Bonus is (DisLvl+level)*10 coins, for example DisLvl 2 on level 1 gives 30.
 		coin+= (DisLvl+level)*10;
 		PlayerPrefs.SetInt("PlayerCoin",coin);
-		// DisLvl is raised after the award, so the banner shows the next tier's amount rather than
-		// the one just paid.
+		// DisLvl is raised after the award, so the banner counts the amount paid from DisLvl-1.
 		DisLvl++;
 		PlayerPrefs.SetInt("DisLvl"+level,DisLvl);
 	}
@@ -332,7 +332,7 @@ void  OnGUI (){
 	if(levelAdd){
 	textDistanse.fontSize = Screen.width/25;
 	textDistanse.normal.textColor = Color.white;
-	GUI.Label(new Rect(Screen.width/2.5f,Screen.height/6,150,30),"Bonus for distance "+ (DisLvl+level)*10 + " coins!",textDistanse);
+	GUI.Label(new Rect(Screen.width/2.5f,Screen.height/6,150,30),"Bonus for distance "+ (DisLvl-1+level)*10 + " coins!",textDistanse);
 		
 		}
 	}else{
@@ -356,7 +356,7 @@ void  OnGUI (){
 	if(levelAdd){
 	textDistanse.fontSize = Screen.width/25;
 	textDistanse.normal.textColor = Color.white;
-	GUI.Label(new Rect(Screen.width/2.5f,Screen.height/6,150,30),"Бонус за дистанцию "+ (DisLvl+level)*10 + " монет!",textDistanse);
+	GUI.Label(new Rect(Screen.width/2.5f,Screen.height/6,150,30),"Бонус за дистанцию "+ (DisLvl-1+level)*10 + " монет!",textDistanse);
 		
 		}
 	
