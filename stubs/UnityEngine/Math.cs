@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), which no package registry serves: the value types,
 // maths and random numbers that the game's scripts use.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -26,8 +27,6 @@ namespace UnityEngine
 			Vector3 d = a - b;
 			return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
-
-		public override string ToString() => "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
 	}
 
 	public struct Quaternion
@@ -151,7 +150,7 @@ namespace UnityEngine
 		{
 			float length = Vector3.Distance(direction, new Vector3(0, 0, 0));
 			Vector3 dir = direction * (1 / length);
-			System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
+			List<RaycastHit> hits = new List<RaycastHit>();
 			foreach (BoxCollider box in Engine.Boxes())
 			{
 				float near = 0, far = maxDistance;

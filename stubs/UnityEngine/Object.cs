@@ -116,11 +116,7 @@ namespace UnityEngine
 
 		public Transform transform => gameObject.transform;
 
-		public string tag
-		{
-			get => gameObject.tag;
-			set => gameObject.tag = value;
-		}
+		public string tag => gameObject.tag;
 
 		internal Component Clone()
 		{
