@@ -68,12 +68,21 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			values[key] = value;
-			Save();
+			Set(key, value);
 		}
 
 		public static void SetFloat(string key, float value)
 		{
+			Set(key, value);
+		}
+
+		/// <summary>
+		/// The file is written only when a value changes: some scripts set the same value every frame.
+		/// </summary>
+		static void Set(string key, object value)
+		{
+			if (values.TryGetValue(key, out object old) && old.Equals(value))
+				return;
 			values[key] = value;
 			Save();
 		}
