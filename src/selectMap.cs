@@ -172,11 +172,11 @@ public class selectMap : MonoBehaviour
             }
         }
 
-        // Share button: title and description go into the link as they are, spaces included.
+        // Share button: title and description are URL-escaped, as they hold spaces and punctuation.
         if (GUI.Button(new Rect(Screen.width / 1.18f, Screen.height * 0.015f, Screen.width / 18, Screen.height / 8), string.Empty, clearButton))
         {
             click.Play();
-            Application.OpenURL("http://vk.com/share.php?url=" + ApplicationLink + "&title=" + Title + "&description=" + Description);
+            Application.OpenURL("http://vk.com/share.php?url=" + ApplicationLink + "&title=" + WWW.EscapeURL(Title) + "&description=" + WWW.EscapeURL(Description));
 
         }
         // Tweet link: every parameter is URL-escaped because the text contains spaces and

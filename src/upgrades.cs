@@ -354,7 +354,7 @@ public class upgrades : MonoBehaviour {
 		if(GUI.Button(new Rect(Screen.width / 1.18f, Screen.height * 0.015f, Screen.width / 18, Screen.height / 8),string.Empty, clearButton))
 		{
 			click.Play();
-			Application.OpenURL("http://vk.com/share.php?url="+ApplicationLink+"&title="+Title+"&description="+Description);
+			Application.OpenURL("http://vk.com/share.php?url="+ApplicationLink+"&title="+WWW.EscapeURL(Title)+"&description="+WWW.EscapeURL(Description));
 		}
 		
 		if(GUI.Button(new Rect(Screen.width / 1.283f, Screen.height * 0.015f, Screen.width / 18, Screen.height / 8),string.Empty, clearButton))
