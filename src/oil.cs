@@ -53,7 +53,7 @@ soundCoin.Play();
 	void  OnTriggerEnter ( Collider col  ){
 		if (col.tag == "Player"){
 		// Stops a second contact from restarting the 1 s pickup animation.
-		if (!dest){
+		if (timerDest <= 0){
 			dest = true;
 			timerDest = 1;
 			

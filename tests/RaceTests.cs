@@ -60,6 +60,11 @@ public class RaceTests
 		Assert.Contains("sound: oil", Engine.log);
 		GameObject can = GameObject.FindGameObjectsWithTag("oil").Single();
 		Assert.True(Engine.drawn.First(c => c.style == "poloskaFuel").rect.width > bar);
+		Car.position = can.transform.position - new Vector3(10, 0, 0);
+		Do("wait 1");
+		Car.position = can.transform.position;
+		Do("wait 2");
+		Assert.Single(Engine.log, l => l == "sound: oil");
 		Do("wait 25");
 		Assert.True(can.transform.position.y > 5);
 		Do("wait 30");
