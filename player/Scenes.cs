@@ -72,7 +72,8 @@ public static class Scenes
 		jump.exitTeleport.position = new Vector3(900, 1, 0);
 		Box("teleport", new Vector3(600, 1, 0), new Vector3(2, 4, 10), true);
 
-		// spawnCoin keeps itself at (-3, 90, 0) and casts its rays along its forward, turned down.
+		// spawnCoin steps on from its start, going back there after each step, and casts its rays
+		// along its forward, turned down.
 		GameObject coins = new GameObject("spawnCoin");
 		coins.transform.position = new Vector3(-3, 90, 0);
 		coins.transform.rotation = Quaternion.Euler(90, 0, 0);

@@ -26,12 +26,14 @@ public class spawnCoin : MonoBehaviour
     /// out.
     /// </summary>
     private float timer = 0.001f;
+    private Vector3 startPos;
 
     void Start()
     {
         repeatSpawnTimer = 300;
         coinProv = Kol_coin;
         posSum = 0;
+        startPos = transform.position;
     }
 
     void FixedUpdate()
@@ -56,8 +58,8 @@ public class spawnCoin : MonoBehaviour
             if (timer <= 0)
             {
                 maxX = Random.Range(distSpawn[0], distSpawn[1]);
-                // With steps of 10, the offsets grow as 10, 30, 60 and so on, because both posSum
-                // and the current position already include the earlier steps.
+                // posSum holds the earlier steps, as the spawner goes back to its start after each
+                // step, so with steps of 10 the offsets are 10, 20, 30 and so on.
                 Vector3 pos = new Vector3(transform.position.x + maxX + posSum, transform.position.y, transform.position.z);
                 Ray ray = new Ray((pos), transform.forward);
                 // RaycastAll can hit the track more than once, so one ray may place several coins,
@@ -82,7 +84,7 @@ public class spawnCoin : MonoBehaviour
             }
             if (timer > 0)
             {
-                Vector3 pos = new Vector3(-3, 90, 0);
+                Vector3 pos = startPos;
                 transform.position = pos;
             }
         }

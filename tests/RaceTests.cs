@@ -86,6 +86,20 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void ASpawnerPlacedFurtherOnDropsItsCoinsFromThere()
+	{
+		Race();
+		spawnCoin first = Engine.Find<spawnCoin>();
+		GameObject further = new GameObject("spawnCoin");
+		further.transform.position = new Vector3(1000, 90, 0);
+		further.transform.rotation = first.transform.rotation;
+		spawnCoin spawner = further.AddComponent<spawnCoin>();
+		(spawner.coin, spawner.Kol_coin, spawner.distSpawn) = (first.coin, 20, first.distSpawn);
+		Do("wait 100");
+		Assert.Equal(20, GameObject.FindGameObjectsWithTag("coin").Count(c => c.transform.position.x > 1000));
+	}
+
+	[Fact]
 	public void OutOfFuelTheRunEndsWithTheRecordSavedForThisTrackAndCar()
 	{
 		Race();
