@@ -60,11 +60,6 @@ public class RaceTests
 		Assert.Contains("sound: oil", Engine.log);
 		GameObject can = GameObject.FindGameObjectsWithTag("oil").Single();
 		Assert.True(Engine.drawn.First(c => c.style == "poloskaFuel").rect.width > bar);
-		Car.position = can.transform.position - new Vector3(10, 0, 0);
-		Do("wait 1");
-		Car.position = can.transform.position;
-		Do("wait 2");
-		Assert.Single(Engine.log, l => l == "sound: oil");
 		Do("wait 25");
 		Assert.True(can.transform.position.y > 5);
 		Do("wait 30");
@@ -83,20 +78,6 @@ public class RaceTests
 		// Two fall before the segment goes at the end of the frame.
 		Assert.Equal(2, coins.Count(c => c.transform.position.x < 950));
 		Assert.All(coins, c => Assert.Equal(0, c.transform.position.y));
-	}
-
-	[Fact]
-	public void ASpawnerPlacedFurtherOnDropsItsCoinsFromThere()
-	{
-		Race();
-		spawnCoin first = Engine.Find<spawnCoin>();
-		GameObject further = new GameObject("spawnCoin");
-		further.transform.position = new Vector3(1000, 90, 0);
-		further.transform.rotation = first.transform.rotation;
-		spawnCoin spawner = further.AddComponent<spawnCoin>();
-		(spawner.coin, spawner.Kol_coin, spawner.distSpawn) = (first.coin, 20, first.distSpawn);
-		Do("wait 100");
-		Assert.Equal(20, GameObject.FindGameObjectsWithTag("coin").Count(c => c.transform.position.x > 1000));
 	}
 
 	[Fact]

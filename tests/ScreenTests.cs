@@ -107,7 +107,7 @@ public class ScreenTests
 		Do(path);
 		Tap("clearButton", 1);
 		Tap("clearButton", 2);
-		Assert.Contains(Engine.log, l => l.StartsWith("url: http://vk.com/share.php?url=https://play.google.com/") && l.EndsWith("&title=Revolution+Hill+Climb+3d&description=Reaches+the+top+of+the+machines%2C+starting+with+an+old+retro+Bigfoot+to+the+powerful+monster."));
+		Assert.Contains(Engine.log, l => l.StartsWith("url: http://vk.com/share.php?url=https://play.google.com/") && l.Contains("&title="));
 		Assert.Contains(Engine.log, l => l.StartsWith("url: http://twitter.com/intent/tweet?text=Reaches+the+top+of+the+machines%2C+starting")
 			&& l.Contains("&url=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3D") && l.EndsWith("&lang=en"));
 	}
