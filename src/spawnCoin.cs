@@ -61,10 +61,9 @@ public class spawnCoin : MonoBehaviour
                 // posSum holds the earlier steps, as the spawner goes back to its start after each
                 // step, so with steps of 10 the offsets are 10, 20, 30 and so on.
                 Vector3 pos = new Vector3(transform.position.x + maxX + posSum, transform.position.y, transform.position.z);
-                Ray ray = new Ray((pos), transform.forward);
                 // RaycastAll can hit the track more than once, so one ray may place several coins,
                 // still never past the remaining count.
-                hits = Physics.RaycastAll((pos), transform.forward, 1000);
+                hits = Physics.RaycastAll(pos, transform.forward, 1000);
                 for (var i = 0; i < hits.Length; i++)
                 {
                     RaycastHit hit = hits[i];
@@ -84,8 +83,7 @@ public class spawnCoin : MonoBehaviour
             }
             if (timer > 0)
             {
-                Vector3 pos = startPos;
-                transform.position = pos;
+                transform.position = startPos;
             }
         }
     }

@@ -123,17 +123,6 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
-	}
-
 	public struct RaycastHit
 	{
 		public Transform transform { get; internal set; }
