@@ -19,7 +19,7 @@ public class spawnCoin : MonoBehaviour
     /// posSum is the distance already travelled along x, added again on every step.
     /// </summary>
     private int posSum;
-    private int maxX;
+    private int stepX;
     private float repeatSpawnTimer = 300;
     /// <summary>
     /// A very short delay, so a new step is taken on nearly every physics tick until the coins run
@@ -57,10 +57,10 @@ public class spawnCoin : MonoBehaviour
             timer -= Time.deltaTime;
             if (timer <= 0)
             {
-                maxX = Random.Range(distSpawn[0], distSpawn[1]);
+                stepX = Random.Range(distSpawn[0], distSpawn[1]);
                 // posSum holds the earlier steps, as the spawner goes back to its start after each
                 // step, so with steps of 10 the offsets are 10, 20, 30 and so on.
-                Vector3 pos = new Vector3(transform.position.x + maxX + posSum, transform.position.y, transform.position.z);
+                Vector3 pos = new Vector3(transform.position.x + stepX + posSum, transform.position.y, transform.position.z);
                 // RaycastAll can hit the track more than once, so one ray may place several coins,
                 // still never past the remaining count.
                 hits = Physics.RaycastAll(pos, transform.forward, 1000);
@@ -78,7 +78,7 @@ public class spawnCoin : MonoBehaviour
                     }
                 }
                 transform.position = pos;
-                posSum += maxX;
+                posSum += stepX;
                 timer = 0.001f;
             }
             if (timer > 0)
