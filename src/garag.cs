@@ -203,7 +203,7 @@ public class garag : MonoBehaviour {
 
 			click.Play();
 			// Each query part is URL-escaped so spaces and punctuation in the tweet text survive;
-			// the VK share link above is concatenated without escaping.
+			// the VK share link above escapes its title and description.
 			Application.OpenURL(Address +
 			       "?text=" + WWW.EscapeURL(textT) +
 			       "&url=" + WWW.EscapeURL(url) +
